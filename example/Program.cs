@@ -6,6 +6,7 @@ public static class Program {
 	public static void Main () {
 		Scenes_SNW.Register ();
 		Host.Load ("MainMenu_SNW");
+		Host.Step ();
 		HostConsole.Run (Console.In, Scenes_SNW.Control);
 	}
 }

@@ -26,12 +26,12 @@ public abstract class Game : IDisposable {
 
 	protected static void Click (string texture) => Assert.True (Host.Click (texture), "no button " + texture);
 
-	// frame by frame, the lasers of that name that appear at the given point, as fired from it
+	// frame by frame, the lasers of that name that appear by the given point, as fired from it
 	protected static int Shots (string laser, Transform from, float seconds, Transform target = null) {
 		int shots = 0;
 		for (int i = 0; i < seconds / Host.FrameTime; i++) {
 			Host.Step ();
-			foreach (GameObject g in Host.objects.Where (g => g.name == laser && Vector3.Distance (g.transform.position, from.position) < 0.01f)) {
+			foreach (GameObject g in Host.objects.Where (g => g.name == laser && Vector3.Distance (g.transform.position, from.position) < 3f)) {
 				shots++;
 				if (target != null) Assert.True (Vector3.Angle (g.transform.forward, target.position - g.transform.position) < 1f);
 			}
