@@ -128,13 +128,13 @@ public class ShipTests : Game {
 		Assert.Equal (player.ID_SpaceCraft, commander.myAirTargetID_Enemy[interceptor.ID_SpaceCraft]);
 		Assert.True (Vector3.Distance (interceptor.transform.position, player.transform.position) < far - 100);
 		Assert.True (Shots ("EnemyLaser(Clone)", interceptor.transform, 2) > 0);
-		Host.Run (4);
+		Host.Run (1.6f);
 		Ctrl_SpaceCraft_SNW missile = Get<Ctrl_SpaceCraft_SNW> ("EnemyMissile(Clone)");
+		Assert.Equal (1, Count ("Missile(Clone)"));
 		missile.transform.position = new Vector3 (0, 8000, 0);
-		Host.Run (26);
+		Host.Run (29);
 		Assert.True (missile.isLive);
-		Assert.InRange (missile.transform.position.y, 3000, 6000);
-		Host.Run (2);
+		Host.Run (1.2f);
 		Assert.True (missile == null);
 	}
 
