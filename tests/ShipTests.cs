@@ -120,6 +120,8 @@ public class ShipTests : Game {
 		Mission (0);
 		Host.Step ();
 		Assert.Equal (1, commander.total_Enemy);
+		Assert.Equal (new[] { 2, 2 }, new[] { commander.type_Player[player.ID_SpaceCraft], commander.type_Enemy[enemy.ID_SpaceCraft] });
+		Assert.True (commander.haveOwnTarget_Player[player.ID_SpaceCraft] && commander.haveOwnTarget_Enemy[enemy.ID_SpaceCraft]);
 		Host.Run (7.5f);
 		Ctrl_SpaceCraft_SNW interceptor = Get<Ctrl_SpaceCraft_SNW> ("EnemyInterceptor(Clone)");
 		Assert.Equal (2, commander.total_Enemy);

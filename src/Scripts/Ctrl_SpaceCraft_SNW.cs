@@ -161,7 +161,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 			
 			//type
 			if(isInterceptor) spaceCommander.type_Player[ID_SpaceCraft] = 0;
-			if(isBomber) spaceCommander.type_Player[ID_SpaceCraft] = 2;
+			if(isBattleship) spaceCommander.type_Player[ID_SpaceCraft] = 2;
 			if(isBomber) spaceCommander.type_Player[ID_SpaceCraft] = 1;
 			
 			spaceCommander.transform_Player[ID_SpaceCraft] = m_transform; //send transform
@@ -184,7 +184,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 			
 			//type
 			if(isInterceptor) spaceCommander.type_Enemy[ID_SpaceCraft] = 0;
-			if(isBomber) spaceCommander.type_Enemy[ID_SpaceCraft] = 2;
+			if(isBattleship) spaceCommander.type_Enemy[ID_SpaceCraft] = 2;
 			if(isBomber) spaceCommander.type_Enemy[ID_SpaceCraft] = 1;
 
 			spaceCommander.transform_Enemy[ID_SpaceCraft] = m_transform; //send transform

@@ -127,7 +127,7 @@ public class SpaceCommander_SNW : MonoBehaviour
             }
 
         }
-         for (int i = 50; i >1; i--)
+         for (int i = 50; i >= 1; i--)
         {
             if (isLive_Enemy[i] == true)
             {
@@ -152,7 +152,7 @@ public class SpaceCommander_SNW : MonoBehaviour
                 }
             }
         }
-        for (int i = 50; i > 1; i--)
+        for (int i = 50; i >= 1; i--)
         {
             if (isLive_Player[i] == true)
             {
