@@ -26,7 +26,6 @@ public class SpaceCommander_SNW : MonoBehaviour
     public bool[] haveOwnTarget_Enemy = new bool[51];
     public int Select_PreviousAirTarget_Player()
     {
-        int newTargetID = 0;
         selectedAirTarget = select_TargetID;
 
         if (selectedAirTarget <= 1)
@@ -38,8 +37,7 @@ public class SpaceCommander_SNW : MonoBehaviour
             if (unitOn_Enemy[i] == true && isLive_Enemy[i] == true)
             {
                 selectedAirTarget = i;
-                newTargetID = selectedAirTarget;
-                return newTargetID;
+                return selectedAirTarget;
             }
         }
         for (int k = 50; k >= 1; k--)
@@ -47,16 +45,14 @@ public class SpaceCommander_SNW : MonoBehaviour
             if (unitOn_Enemy[k] == true && isLive_Enemy[k] == true)
             {
                 selectedAirTarget = k;
-                newTargetID = selectedAirTarget;
-                return newTargetID;
+                return selectedAirTarget;
             }
         }
-        return newTargetID;
+        return 0;
     }
 
     public int Select_NextAirTarget_Player()
     {
-        int newTargetID = 0;
         selectedAirTarget = select_TargetID;
 
         for (int i = selectedAirTarget + 1; i <= 50; i++)
@@ -64,8 +60,7 @@ public class SpaceCommander_SNW : MonoBehaviour
             if (unitOn_Enemy[i] == true && isLive_Enemy[i] == true)
             {
                 selectedAirTarget = i;
-                newTargetID = selectedAirTarget;
-                return newTargetID;
+                return selectedAirTarget;
             }
         }
         for (int k = 1; k <= 50; k++)
@@ -73,42 +68,37 @@ public class SpaceCommander_SNW : MonoBehaviour
             if (unitOn_Enemy[k] == true && isLive_Enemy[k] == true)
             {
                 selectedAirTarget = k;
-                newTargetID = selectedAirTarget;
-                return newTargetID;
+                return selectedAirTarget;
             }
         }
-        return newTargetID;
+        return 0;
     }
 
 
     public int Get_UnregisteredID_Player()
     {
-        int unregisteredID = 0;
         for (int i = 1; i <= 50; i++)
         {
             if (unitOn_Player[i] == false)
             {
                 unitOn_Player[i] = true;
-                unregisteredID = i;
-                return unregisteredID;
+                return i;
             }
         }
-        return unregisteredID;
+        return 0;
     }
 
     public int Get_UnregisteredID_Enemy()
     {
-        int unregisteredID = 0;
         for (int i = 1; i <= 50; i++)
         {
             if (unitOn_Enemy[i] == false)
             {
                 unitOn_Enemy[i] = true;
-                unregisteredID = i;
-                return unregisteredID;
+                return i;
             }
         }
-        return unregisteredID;
+        return 0;
     }
 
     public void Find_MyAirTarget_Player(int id)
@@ -127,7 +117,7 @@ public class SpaceCommander_SNW : MonoBehaviour
             }
 
         }
-         for (int i = 50; i >= 1; i--)
+        for (int i = 50; i >= 1; i--)
         {
             if (isLive_Enemy[i] == true)
             {
@@ -146,8 +136,7 @@ public class SpaceCommander_SNW : MonoBehaviour
                 if (isLive_Player[i] == true)
                 {
                     myAirTargetID_Enemy[id] = i;
-                    haveOwnTarget_Enemy[id] = 
-                        true;
+                    haveOwnTarget_Enemy[id] = true;
                     return;
                 }
             }
