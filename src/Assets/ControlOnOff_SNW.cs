@@ -8,14 +8,14 @@ public class ControlOnOff_SNW : MonoBehaviour {
 	public GameObject turnRightButton;
 
 	private MissionClientManager_SNW missionClient;
-	private MissionManager_SNW missionPlay;
+	private MissionManager_SNW missionManager;
 
 	private bool activateController;
 
 	// Use this for initialization
 	void Start () {
 		missionClient = GameObject.Find ("MissionClientManager_SNW").GetComponent<MissionClientManager_SNW> ();
-		missionPlay = GameObject.Find ("MissionManager_SNW").GetComponent<MissionManager_SNW> ();
+		missionManager = GameObject.Find ("MissionManager_SNW").GetComponent<MissionManager_SNW> ();
 
 		joystick.SetActive (false);
 		fireButton.SetActive (false);
@@ -32,7 +32,7 @@ public class ControlOnOff_SNW : MonoBehaviour {
 	void Update () {
 
 		if (activateController) {
-			if (missionPlay.missionFinished) {	//if mission finished
+			if (missionManager.missionFinished) {	//if mission finished
 				if (joystick.activeSelf) {
 					joystick.SetActive (false);
 				}
