@@ -125,7 +125,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 	private float wait_BattleshipExplosion;
 	
 	//init
-	private bool COT_InitHP;
+	private bool done_InitHP;
 	//=================================================================//
 	
     void Start () {
@@ -875,8 +875,8 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 	//1frame initialized variable problem
 	void Update () {
 		//SC option
-		if(!COT_InitHP) {
-			COT_InitHP = true;
+		if(!done_InitHP) {
+			done_InitHP = true;
 			HP_Origin = HP_SpaceCraft; //save origin HP
 			//pc number
 			if(isPlayerControl) missionManager.ID_Player = ID_SpaceCraft;
