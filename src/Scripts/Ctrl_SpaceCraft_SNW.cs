@@ -406,16 +406,14 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 		accelerationTiltR = 0.01F;
 		if(accelerationTiltL < 1) accelerationTiltL += Time.deltaTime;
 		
-		Vector3 local_vector = point_Up.position;
-		if(local_vector.y > point_Down.position.y) transform.Rotate(0, 0, angle*pilotage*Time.deltaTime * 70 * accelerationTiltL);
+		if(point_Up.position.y > point_Down.position.y) transform.Rotate(0, 0, angle*pilotage*Time.deltaTime * 70 * accelerationTiltL);
 	}
 	
 	void Lever_TiltR_Max(float angle) { //control tilt with max rolling when crash
 		accelerationTiltL = 0.01F;
 		if(accelerationTiltR < 1) accelerationTiltR += Time.deltaTime;
 		
-		Vector3 local_vector = point_Up.position;
-		if(local_vector.y > point_Down.position.y) transform.Rotate(0, 0, -angle*pilotage*Time.deltaTime * 70 * accelerationTiltR);
+		if(point_Up.position.y > point_Down.position.y) transform.Rotate(0, 0, -angle*pilotage*Time.deltaTime * 70 * accelerationTiltR);
 	}
 	
 	void Lever_TurnL(float angle) {
