@@ -63,7 +63,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 	public Transform point_Right; //right wing center
 	public Transform point_Up; //head center
 	public Transform point_Down; //tail center
-	public Transform point_Front; //multi-part body heard center
+	public Transform point_Front; //multi-part body head center
 	public Transform point_Behind; //multi-part body tail center
 
 	//gunfire
@@ -117,7 +117,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 	private Vector3 pos_OnScreen;
 	private Vector3 toTargetFromView;
 
-	//funciton paramater
+	//function parameters
 	private float time_Fire, wait_Fire;
 	private int count_Fire;
 	private float time_FireLaser, wait_FireLaser = 0.1F;
@@ -311,7 +311,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 				}
 				else if(Vector3.Distance(transform.position, pos_View.position) > 10f){
 					//======================================================//
-					//distance & rotaion display
+					//distance & rotation display
 					GUI.DrawTexture(new Rect((pos_OnScreen.x - size_TI * 0.5f + 0), (screen_Height - pos_OnScreen.y - size_TI * 0.5f + 0), size_TI, size_TI), image_TargetIndicator);
 
 					if(isBattleship) GUI.Label(new Rect((pos_OnScreen.x - size_TI * 0.25f + 0), (screen_Height - pos_OnScreen.y - size_TI * 1f + 0), size_TI, size_TI), HP_SpaceCraft.ToString(), styleInfo);
