@@ -115,7 +115,7 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 
 	//flight
 	private Vector3 pos_OnScreen;
-	private Vector3 toTargetFromView;
+	private Vector3 toViewFromTarget;
 
 	//function parameters
 	private float time_Fire, wait_Fire;
@@ -283,9 +283,9 @@ public class Ctrl_SpaceCraft_SNW : MonoBehaviour {
 			//position setting
 			//===========================//
 			pos_OnScreen = Camera.main.WorldToScreenPoint (m_transform.position);
-			toTargetFromView = pos_View.position - m_transform.position;
+			toViewFromTarget = pos_View.position - m_transform.position;
 
-			if (Vector3.Dot (toTargetFromView, pos_View.forward) <= 0) { //show
+			if (Vector3.Dot (toViewFromTarget, pos_View.forward) <= 0) { //show
 				if (pos_OnScreen.x < size_TI * 0.5 || pos_OnScreen.x > screen_Width - size_TI * 0.5 ||
 					pos_OnScreen.y < size_TI * 0.5 || pos_OnScreen.y > screen_Height - size_TI * 0.5) {
 
