@@ -11,6 +11,14 @@ namespace UnityEngine {
 
 	public enum FontStyle { Normal, Bold }
 
+	public enum EventType { MouseUp, Repaint, Layout }
+
+	// the GUI event that OnGUI is called for: the host sends a layout and a repaint each frame, and a click between them
+	public class Event {
+		public static Event current { get; } = new Event();
+		public EventType type { get; internal set; }
+	}
+
 	public class GUIStyle {
 		public bool richText;
 		public int fontSize;
