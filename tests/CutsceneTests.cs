@@ -13,7 +13,9 @@ public class CutsceneTests : Game {
 		Assert.Equal (1, Count ("introMissile(Clone)"));
 		Host.Run (2);
 		Assert.Equal (2, Count ("introMissile(Clone)"));
-		Host.Run (10);
+		Host.Run (5);
+		Assert.True (Shows (text));
+		Host.Run (5);
 		Assert.False (Shows (text));
 		Assert.Equal ("MissionIntroduction_SNW", Host.scene);
 		Host.Run (3);

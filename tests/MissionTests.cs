@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -16,7 +17,9 @@ public class MissionTests : Game {
 		Host.Run (0.4f);
 		Assert.True (controls.fireButton.activeSelf && controls.joystick.activeSelf && controls.turnLeftButton.activeSelf);
 		Assert.True (Shows ("image_Aim") && Shows ("button_GenInterceptor") && Shows ("10"));
-		Host.Run (9);
+		Host.Run (3);
+		Assert.True (Shows ("Mission 3: A Containment Offensive"));
+		Host.Run (6);
 		Assert.False (Shows ("Mission 3: A Containment Offensive"));
 	}
 
@@ -83,6 +86,12 @@ public class MissionTests : Game {
 		Assert.Equal ("{\"missionNumInfo_SNW\":2}", Saved);
 	}
 
+	// the Confirm button grows to its full size over 0.4 s
+	static float ConfirmWidth (float seconds = 0) {
+		Host.Run (seconds);
+		return Host.drawn.First (d => d.what == "image_ConfirmButton").rect.width;
+	}
+
 	[Fact]
 	public void J11_Losing_the_flagship_is_a_defeat_and_F9_F10_decide_the_mission () {
 		Host.Load ("Mission_01_SNW");
@@ -93,6 +102,8 @@ public class MissionTests : Game {
 		Host.Run (0.5f);
 		Assert.Equal (-1, Get<MissionManager_SNW> ("MissionManager_SNW").missionStatus);
 		Assert.True (Shows ("image_Defeat"));
+		float growing = ConfirmWidth (), full = ConfirmWidth (0.2f);
+		Assert.True (growing < full && full == ConfirmWidth (0.2f));
 		Click ("image_ConfirmButton");
 		Assert.Equal ("MainMenu_SNW", Host.scene);
 

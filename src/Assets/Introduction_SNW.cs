@@ -30,7 +30,7 @@ public class Introduction_SNW : MonoBehaviour {
 		//info
 		styleInfo.normal.textColor = new Color (255.0f, 255.0f, 255.0f, alphaInfo);
 		if (alphaInfo > 0.0f) {
-			alphaInfo -= Time.deltaTime * 0.075f;
+			if (Event.current.type == EventType.Repaint) alphaInfo -= Time.deltaTime * 0.075f;
 		} else {
 			Destroy (this.gameObject);
 		}

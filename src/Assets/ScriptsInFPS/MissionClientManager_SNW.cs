@@ -109,7 +109,7 @@ public class MissionClientManager_SNW : MonoBehaviour
                     buttonSize * 3f, buttonSize * 3f), image_Defeat);
             }
 
-            if (confirmButtonEffect < 1)
+            if (confirmButtonEffect < 1 && Event.current.type == EventType.Repaint)
             {
                 confirmButtonEffect += Time.deltaTime *2.5f;
             }

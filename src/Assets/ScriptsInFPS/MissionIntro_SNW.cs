@@ -128,7 +128,7 @@ public class MissionIntro_SNW : MonoBehaviour
 
             if (alphaInfo > 0f)
             {
-                alphaInfo -= Time.deltaTime*0.075f;
+                if (Event.current.type == EventType.Repaint) alphaInfo -= Time.deltaTime*0.075f;
             }
             else
             {
